@@ -75,9 +75,8 @@ namespace Mrx.Plugin
 
         public static ulong BoolUnion(ref ulong first, int count)
         {
-            var ids = Read(ref first, count);
-            var union = LoftSolid(ref first, count);
-            foreach (var id in ids)
+            var union = LoftSolid(ref first, count); // a solid with the vertices of all
+            foreach (var id in Read(ref first, count))
                 ObjectDelete(id);
             return union;
         }
