@@ -23,6 +23,11 @@ namespace Example
             var d = new Dictionary<string, double>();
             foreach (var pair in args.Skip(1).Select(a => a.Split(new[] { '=' }, 2)))
             {
+                if (pair.Length < 2)
+                {
+                    Console.WriteLine($"Not name=value: {pair[0]}");
+                    return;
+                }
                 if (double.TryParse(pair[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var number))
                     d[pair[0]] = number;
                 else
