@@ -91,7 +91,7 @@ namespace DrawMethod_UT_Y_WCQM_D_0
                 var newBodyID3 = LoftSolid(ref setId1[0], setId1.Length);
                 var newId = new ulong[] { newBodyId2, newBodyID3 };
 
-                var boolId = BoolUnion(ref newId[0], 2);//放样1，放样2
+                var boolId = BoolUnion(ref newId[0], newId.Length);//放样1，放样2
                 ObjectDelete(bodyId1);
                 ObjectDelete(bodyId2);
                 ObjectDelete(bodyId3);
