@@ -29,20 +29,20 @@ namespace DrawMethod_UT_Y_WCQM_D_0
                 // 挡墙内侧水平座标
                 var width = d["WCQMW1"];
                 var width2 = d["WCQMW2"];
-                var radiusS = d["BP"];
+                var slope = d["BP"];
                 var W = d["W"];
                 var jiao1 = d["a"] * Math.PI / 180;
                 var jiao2 = d["P"] * Math.PI / 180;
                 var pd = (tmh2 - tmh1) + (W - width) / Math.Cos(Math.Abs(Math.PI / 2 - jiao1)) * Math.Tan(jiao2);
-                var waiwidth = width - wcqmh2 / radiusS;
+                var waiwidth = width - wcqmh2 / slope;
                 var waiwidthh = width + width2;
                 var waipd = pd - (waiwidthh - width) / Math.Cos(Math.Abs(Math.PI / 2 - jiao1)) * Math.Tan(jiao2);
-                var neipd = pd + wcqmh2 / (radiusS * Math.Cos(Math.Abs(Math.PI / 2 - jiao1))) * Math.Tan(jiao2);
+                var neipd = pd + wcqmh2 / (slope * Math.Cos(Math.Abs(Math.PI / 2 - jiao1))) * Math.Tan(jiao2);
 
 
                 var waiB = waiwidthh * Math.Tan(Math.Abs(Math.PI / 2 - jiao1));
                 var neiB = width * Math.Tan(Math.Abs(Math.PI / 2 - jiao1));
-                var waijiao = neiB - wcqmh2 / radiusS * Math.Tan(Math.Abs(Math.PI / 2 - jiao1));
+                var waijiao = neiB - wcqmh2 / slope * Math.Tan(Math.Abs(Math.PI / 2 - jiao1));
 
 
                 var ax = d["x"];
