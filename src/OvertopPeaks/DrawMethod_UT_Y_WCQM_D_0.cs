@@ -88,8 +88,8 @@ namespace DrawMethod_UT_Y_WCQM_D_0
                 var setId1 = new ulong[] { bodyId3, bodyId4 };
 
                 var newBodyId2 = LoftSolid(ref setId[0], setId.Length);
-                var newBodyID3 = LoftSolid(ref setId1[0], setId1.Length);
-                var newId = new ulong[] { newBodyId2, newBodyID3 };
+                var newBodyId3 = LoftSolid(ref setId1[0], setId1.Length);
+                var newId = new ulong[] { newBodyId2, newBodyId3 };
 
                 var boolId = BoolUnion(ref newId[0], newId.Length);//放样1，放样2
                 ObjectDelete(bodyId1);
